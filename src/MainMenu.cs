@@ -115,7 +115,9 @@ public class MainMenu : MonoBehaviour {
 
 
     {
-
+        MainMenuPanel.SetActive(false);
+        QuitPanel.SetActive(true);
+        adsManager.Instance.removeLargeAdTopLeft();
     }
     ///// EXIT PANEL ////////
     public void OnYes()

@@ -13,4 +13,20 @@ public class MenuTests : Game
         Assert.True(Shows("Pick_level_1"));
         Assert.Equal("149", Find("TimeText").GetComponent<UnityEngine.UI.Text>().text);
     }
+
+    [Fact]
+    public void ExitAsksFirstThenNoReturnsAndYesQuits()
+    {
+        Type("click Exit");
+        Assert.True(Shows("QuitPanel"));
+        Assert.False(Shows("MainMenuPanel"));
+
+        Type("click No");
+        Assert.False(Shows("QuitPanel"));
+        Assert.True(Shows("MainMenuPanel"));
+        Assert.False(Application.quitRequested);
+
+        Type("click Exit", "click Yes");
+        Assert.True(Application.quitRequested);
+    }
 }
