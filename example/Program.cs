@@ -153,7 +153,9 @@ public static class Program
         var play = Add("PlayPanel");
         game.TimeText = Add("TimeText", play).AddComponent<Text>();
         Add("TimeImage", play).AddComponent<Image>();
-        foreach (var name in "LevelCompletePanel LevelFailPanel Instruction_Panel_1 Instruction_Panel_2 Instruction_Panel_3 Good_job_Panel Fire_Camera Fire WaterFall Victums Roits".Split(' '))
+        AddButton("Menu", Add("LevelCompletePanel", active: false), game.BackToMenu);
+        AddButton("Menu", Add("LevelFailPanel", active: false), game.BackToMenu);
+        foreach (var name in "Instruction_Panel_1 Instruction_Panel_2 Instruction_Panel_3 Good_job_Panel Fire_Camera Fire WaterFall Victums Roits".Split(' '))
             Add(name, active: false);
         var pickup = new Vector3(0, 0, 20);
         for (int n = 1; n <= 30; n++)

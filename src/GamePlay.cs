@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Level controller on the player vehicle. Level_num is the zero-based level picked in the menu,
@@ -688,6 +689,16 @@ public class GamePlay : MonoBehaviour
             Time.timeScale = 0.00001f;
         }
         print("Damage getting");
+    }
+
+    /// <summary>
+    /// Button of the complete and fail panels: clears the pause that a fail sets and goes back to
+    /// the menu.
+    /// </summary>
+    public void BackToMenu()
+    {
+        AudioListener.pause = false;
+        SceneManager.LoadScene("MainMenu");
     }
 
     /// <summary>

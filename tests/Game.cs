@@ -34,6 +34,14 @@ public abstract class Game : IDisposable
             Program.Command(command);
     }
 
+    /// <summary>Loads the level scene for a level, as the menu's level buttons do.</summary>
+    protected static void Level(int num)
+    {
+        PlayerPrefs.SetInt("Level_num", num);
+        SceneManager.LoadScene("GamePlay");
+        Engine.Frame();
+    }
+
     protected static GameObject Find(string name) => Engine.objects.First(o => o.name == name);
 
     protected static bool Shows(string name) => Find(name).activeInHierarchy;
