@@ -34,12 +34,18 @@ public abstract class Game : IDisposable
             Program.Command(command);
     }
 
-    /// <summary>Loads the level scene for a level, as the menu's level buttons do.</summary>
+    protected static void Open(string scene)
+    {
+        SceneManager.LoadScene(scene);
+        Engine.Frame();
+    }
+
+    /// <summary>Picks a level in the menu, locked or not, and waits until it has started.</summary>
     protected static void Level(int num)
     {
-        PlayerPrefs.SetInt("Level_num", num);
-        SceneManager.LoadScene("GamePlay");
-        Engine.Frame();
+        Open("MainMenu");
+        Find("MainMenu").GetComponent<MainMenu>().onLevelClick(num);
+        Engine.Run(6.02f);
     }
 
     protected static GameObject Find(string name) => Engine.objects.First(o => o.name == name);
