@@ -20,17 +20,16 @@ public class MainMenu : MonoBehaviour {
         
         // Resets time scale in case gameplay left it paused or slowed.
         Time.timeScale = 1;
-        // When returning with NextLevel set, jumps straight to level selection.
+        adsManager.Instance.showLargeAdTopLeft();
+        adsManager.Instance.removeLargeAdBottomLeft();
+        adsManager.Instance.removeLargeAdTopRight();
+
+        // When returning with NextLevel set, jumps straight to level selection, after the menu's
+        // banners so that OnPlay's layout stands.
         if (GamePlay.NextLevel)
         {
             OnPlay();
         }
-
-        // Runs after OnPlay, so it shows the top-left banner again even when level selection
-        // opened.
-        adsManager.Instance.showLargeAdTopLeft();
-        adsManager.Instance.removeLargeAdBottomLeft();
-        adsManager.Instance.removeLargeAdTopRight();
 
     }
 
