@@ -29,7 +29,7 @@ public class GamePlay : MonoBehaviour
     /// Counts physics steps spent inside a PickPassenger trigger. It is never reset, so steps from
     /// an earlier pickup zone count toward the next one.
     /// </summary>
-    int i = 0;
+    int pickupSteps = 0;
 
 
     public GameObject Fire_Camera;
@@ -463,7 +463,7 @@ public class GamePlay : MonoBehaviour
 
         if (Other.gameObject.CompareTag("PickPassenger"))
         {
-            if (i > 100)
+            if (pickupSteps > 100)
             {
                 // Locks the vehicle's position during the pickup. Rigidbody constraints are
                 // released later by Instruction1, Instruction3 or PassengersSitOrNot.
@@ -518,7 +518,7 @@ public class GamePlay : MonoBehaviour
                     StartCoroutine(Instruction3());
                 }
             }
-            i = i + 1;
+            pickupSteps = pickupSteps + 1;
         }
     }
 
