@@ -3,16 +3,16 @@ using UnityEngine;
 public class LevelsHandlerLock : MonoBehaviour {
 
     public GameObject[] LockImages;
-    int temp;
+    int unlockedLevels;
 
     // Use this for initialization
     void Start () {
         // Defaults to 1, so the first level is always unlocked.
-        temp = PlayerPrefs.GetInt("levelNum", 1);
+        unlockedLevels = PlayerPrefs.GetInt("levelNum", 1);
 
-        for (int i = 0; i < temp; i++)
+        for (int i = 0; i < unlockedLevels; i++)
         {
-            if(temp > i)
+            if(unlockedLevels > i)
             {
                 // Hides locks for the first levelNum entries; throws if levelNum exceeds the array
                 // length.
