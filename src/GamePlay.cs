@@ -714,7 +714,7 @@ public class GamePlay : MonoBehaviour
             TimeText.text = time.ToString();
             if (time == 0)
             {
-                Time.timeScale = 00f;
+                Time.timeScale = 0f;
                 PlayPanel.SetActive(false);
                 AudioListener.pause = true;
                 LevelFailPanel.SetActive(true);
