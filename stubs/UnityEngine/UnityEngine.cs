@@ -130,23 +130,32 @@ namespace UnityEngine
         public static float deltaTime => 0.02f * timeScale;
     }
 
-    /// <summary>Values kept in a plain text file, one key=value a line, so they survive a restart.</summary>
+    /// <summary>
+    /// Values held in memory and kept in a plain text file, one key=value a line, so they survive a
+    /// restart. The file is read once, when it is chosen.
+    /// </summary>
     public static class PlayerPrefs
     {
-        public static string file = "PlayerPrefs.txt";
+        static string path = "PlayerPrefs.txt";
+        static Dictionary<string, string> values = Read();
 
-        static Dictionary<string, string> Read() => File.Exists(file)
-            ? File.ReadAllLines(file).Select(l => l.Split('=', 2)).ToDictionary(p => p[0], p => p[1])
+        public static string file
+        {
+            get => path;
+            set { path = value; values = Read(); }
+        }
+
+        static Dictionary<string, string> Read() => File.Exists(path)
+            ? File.ReadAllLines(path).Select(l => l.Split('=', 2)).ToDictionary(p => p[0], p => p[1])
             : new Dictionary<string, string>();
 
         public static int GetInt(string key, int defaultValue = 0) =>
-            Read().TryGetValue(key, out var value) ? int.Parse(value) : defaultValue;
+            values.TryGetValue(key, out var value) ? int.Parse(value) : defaultValue;
 
         public static void SetInt(string key, int value)
         {
-            var values = Read();
             values[key] = value.ToString();
-            File.WriteAllLines(file, values.Select(p => p.Key + "=" + p.Value));
+            File.WriteAllLines(path, values.Select(p => p.Key + "=" + p.Value));
         }
     }
 
